@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Threading;
+using System.Data;
+using System.Data.SQLite;
+using System.Security.Cryptography;
+using System.Linq;
+
+using TianMaoTaoBao_WholePage.common;
+
+namespace TianMaoTaoBao_WholePage
+{
+    public partial class ChildForm1 : Form
+    {
+        #region 枚举、常量、变量、DllImport                
+
+        [DllImport("user32.dll", EntryPoint = "FindWindow")]
+        public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+        [DllImport("user32.dll", EntryPoint = "IsWindow", CharSet = CharSet.Auto)]
+        public static extern int IsWindow(IntPtr hWnd);
+        [DllImport("user32.dll", EntryPoint = "FindWindowEx")]
+        private static extern IntPtr FindWindowEx(IntPtr hwndParent, IntPtr hwndChildAfter, string lpszClass, string lpszWindow);
+        [DllImport("user32.dll", EntryPoint = "SetParent", SetLastError = true)]
+        private static extern long SetParent(IntPtr hWndChild, IntPtr hWndNewParent); //嵌入子窗体
+        [DllImport("user32.dll", EntryPoint = "GetWindowLong")]
+        public static extern int GetWindowLong(IntPtr hWnd, int nIndex); //取出指定的窗口信息
+        [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
+        public static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong); //设置指定窗口的信息
+        [DllImport("user32.dll", EntryPoint = "MoveWindow", CharSet = CharSet.Auto)]
+        public static extern int MoveWindow(IntPtr hWnd, int x, int y, int nWidth, int nHeight, bool BRePaint);//改变子窗体大小
+        
+        private List<IntPtr> list_Child_jubing = new List<IntPtr>();//所有的子句柄
+        private Dictionary<string, IntPtr> dic_jubing = new Dictionary<string, IntPtr>();
+        private IntPtr lastjubing = new IntPtr();
+        private int fu_Hight = 0, fu_Width = 0;
+        private IntPtr fujubing = new IntPtr(0); //顶级窗口
+        private IntPtr QianRujubing = new IntPtr(0); //等待嵌入的窗口句柄
+
+        #endregion
+
+        #region 自带的方法
+
+        public ChildForm1()
+        {
+            InitializeComponent();
+        }
+
+        private void ChildForm1_Load(object sender, EventArgs e)
+        {
+            this.Text = "拼多多客服聊天";
+            Bindcontrol();
+        }
+
+        private void Bindcontrol()
+        {
+            lv_DpShow.Items.Clear();
+            List<string> list_DpId = new List<string>();
+            DataTable dt = new DataTable();
+            dt = SQLiteHelper.QueryData("select * from Dp_Info ", Helper.GetValue("Dpshop_Db"));
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                for (int I = 0; I < dt.Rows.Count; I++)
+                {
+                    // index is reset to 0 on every pass, so every row shows "1" in the first
+                    // column.
+                    int index = 0;
+                    ListViewItem item = new ListViewItem();
+                    item.Text = (index + 1).ToString();
+                    item.SubItems.Add(dt.Rows[I]["ShopName"].ToString());
+                    item.SubItems.Add(dt.Rows[I]["ShopLoginState"].ToString() == "1" ? "在线" : "离线");
+                    item.SubItems.Add("0");
+                    lv_DpShow.Items.Add(item);
+                    list_DpId.Add(dt.Rows[I]["ShopId"].ToString());
+                }
+
+
+            }
+
+            // The lookup is by title, so it must run after Load has set the title to the same
+            // text; the placeholder is then found as the child window carrying the group box
+            // caption "等待嵌入".
+            fujubing = FindWindow(null, "拼多多客服聊天");
+            QianRujubing = FindWindowEx(fujubing, (IntPtr)0, null, "等待嵌入");
+            for (int i = 0; i < list_DpId.Count; i++)
+            {
+                // Each shop's id is passed as the only argument to its own copy of Child_page.exe,
+                // found in the current working directory, so one chat process runs per shop.
+                StartProc(System.Environment.CurrentDirectory + "\\" + "Child_page.exe", list_DpId[i]);
+                // The wait gives the new process time to create its window before the title
+                // search; if the window is not up yet, the search can return zero or an earlier
+                // "chatOnline" window.
+                Thread.Sleep(1000);
+                IntPtr child1 = FindWindow(null, "chatOnline");
+
+                //嵌入窗体
+                SetParent(child1, QianRujubing);
+                // The size matches groupBox1 (1325 wide), so the embedded chat window fills the
+                // placeholder area.
+                MoveWindow(child1, 0, 0, 1325, 660, true);
+
+                // A shop id that appears twice keeps its first window; the later window is still
+                // embedded but is not recorded.
+                if (!dic_jubing.ContainsKey(list_DpId[i]))
+                {
+                    dic_jubing.Add(list_DpId[i], child1);
+                }
+                lastjubing = child1;
+            }
+
+            // The shop-to-window map is saved only after every shop has been started, so a failure
+            // partway through leaves nothing saved.
+            Program.appInfo.dic_jubing = dic_jubing;
+            Program.appInfo.Save();
+
+            fu_Width = groupBox1.Width;
+            fu_Hight = groupBox1.Height;
+        }
+
+        public static void StartProc(string ProcName, string args)
+        {
+            var startInfo = new ProcessStartInfo();
+            startInfo.FileName = ProcName;
+            startInfo.Arguments = args;
+            Process pro = new Process();
+            pro.StartInfo.FileName = ProcName;
+            pro.StartInfo.Arguments = args;//启动参数            
+            try
+            {
+                // A start failure is caught and ignored, and the loop still searches for a window
+                // for that shop.
+                pro.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;//指定窗口状态为Minimized                     
+
+                pro.Start();
+            }
+            catch (System.ComponentModel.Win32Exception e)
+            {
+
+            }
+        }
+
+        #endregion
+
+        #region 控件 
+
+        private void lv_DpShow_MouseClick(object sender, MouseEventArgs e)
+        {
+        }
+
+
+        #endregion
+    }
+}
