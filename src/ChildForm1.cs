@@ -65,9 +65,7 @@ namespace TianMaoTaoBao_WholePage
             {
                 for (int I = 0; I < dt.Rows.Count; I++)
                 {
-                    // index is reset to 0 on every pass, so every row shows "1" in the first
-                    // column.
-                    int index = 0;
+                    int index = I;
                     ListViewItem item = new ListViewItem();
                     item.Text = (index + 1).ToString();
                     item.SubItems.Add(dt.Rows[I]["ShopName"].ToString());

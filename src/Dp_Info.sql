@@ -1,0 +1,1 @@
+CREATE TABLE Dp_Info (ShopId TEXT PRIMARY KEY, ShopName TEXT, ShopLoginState INTEGER);
