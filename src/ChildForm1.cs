@@ -99,6 +99,7 @@ namespace TianMaoTaoBao_WholePage
                 // The size matches groupBox1 (1325 wide), so the embedded chat window fills the
                 // placeholder area.
                 MoveWindow(child1, 0, 0, 1325, 660, true);
+                list_Child_jubing.Add(child1);
 
                 // A shop id that appears twice keeps its first window; the later window is still
                 // embedded but is not recorded.
@@ -146,6 +147,14 @@ namespace TianMaoTaoBao_WholePage
 
         private void lv_DpShow_MouseClick(object sender, MouseEventArgs e)
         {
+            ListViewItem item = lv_DpShow.GetItemAt(e.X, e.Y);
+            if (item != null)
+            {
+                //把点击的店铺的子窗体放到最前面
+                lastjubing = list_Child_jubing[item.Index];
+                SetParent(lastjubing, QianRujubing);
+                MoveWindow(lastjubing, 0, 0, fu_Width, fu_Hight, true);
+            }
         }
 
 

@@ -127,5 +127,19 @@ namespace TianMaoTaoBao_WholePage.Tests
             Assert.Equal("拼多多客服聊天", form.Text);
             Assert.Empty(((ListView)form.Controls["lv_DpShow"]).Items);
         }
+
+        [Fact]
+        public void ClickOnShop_BringsItsChatWindowToTheFrontAtTheGroupBoxSize()
+        {
+            ListView lv = (ListView)Open(true).Controls["lv_DpShow"];
+            IntPtr first = Program.appInfo.dic_jubing["1001"], second = Program.appInfo.dic_jubing["1002"];
+
+            Click(lv, lv.Items[1].Bounds.Left + 5, lv.Items[1].Bounds.Bottom + 20);
+            Assert.Equal(second, Top(Parent(first)));
+
+            Click(lv, lv.Items[0].Bounds.Left + 5, lv.Items[0].Bounds.Top + 5);
+            Assert.Equal(first, Top(Parent(first)));
+            Assert.Equal(form.Controls["groupBox1"].Size, SizeOf(first));
+        }
     }
 }
