@@ -22,6 +22,7 @@ namespace TianMaoTaoBao_WholePage
             this.ch_1 = new System.Windows.Forms.ColumnHeader();
             this.ch_2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.SuspendLayout();
             // 
             // groupBox1
@@ -36,6 +37,7 @@ namespace TianMaoTaoBao_WholePage
             // lv_DpShow
             // 
             this.lv_DpShow.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeader2,
             this.ch_1,
             this.ch_2,
             this.columnHeader1});
@@ -50,6 +52,11 @@ namespace TianMaoTaoBao_WholePage
             this.lv_DpShow.UseCompatibleStateImageBehavior = false;
             this.lv_DpShow.View = System.Windows.Forms.View.Details;
             this.lv_DpShow.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lv_DpShow_MouseClick);
+            // 
+            // columnHeader2
+            // 
+            this.columnHeader2.Text = "序号";
+            this.columnHeader2.Width = 40;
             // 
             // ch_1
             // 
@@ -88,5 +95,6 @@ namespace TianMaoTaoBao_WholePage
         private System.Windows.Forms.ColumnHeader ch_1;
         private System.Windows.Forms.ColumnHeader ch_2;
         private System.Windows.Forms.ColumnHeader columnHeader1;
+        private System.Windows.Forms.ColumnHeader columnHeader2;
     }
 }

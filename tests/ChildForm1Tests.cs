@@ -96,6 +96,7 @@ namespace TianMaoTaoBao_WholePage.Tests
         public void Load_ListsEveryShopNumberedWithItsState()
         {
             ListView lv = (ListView)Open(true).Controls["lv_DpShow"];
+            Assert.Equal("序号 店铺名称 店铺状态 未读", string.Join(" ", lv.Columns.Cast<ColumnHeader>().Select(c => c.Text)));
             Assert.Equal(new[] { "1 旗舰店 在线 0", "2 专营店 离线 0" },
                 lv.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
         }
