@@ -87,12 +87,16 @@ namespace TianMaoTaoBao_WholePage
             {
                 // Each shop's id is passed as the only argument to its own copy of Child_page.exe,
                 // found in the current working directory, so one chat process runs per shop.
-                StartProc(System.Environment.CurrentDirectory + "\\" + "Child_page.exe", list_DpId[i]);
-                // The wait gives the new process time to create its window before the title
-                // search; if the window is not up yet, the search can return zero or an earlier
-                // "chatOnline" window.
-                Thread.Sleep(1000);
-                IntPtr child1 = FindWindow(null, "chatOnline");
+                Process pro = StartProc(System.Environment.CurrentDirectory + "\\" + "Child_page.exe", list_DpId[i]);
+                // The search is repeated each second until the new process has created its window;
+                // a process that failed to start or has exited leaves the handle zero.
+                IntPtr child1 = IntPtr.Zero;
+                while (pro != null && !pro.HasExited && child1 == IntPtr.Zero)
+                {
+                    Thread.Sleep(1000);
+                    child1 = FindWindow(null, "chatOnline");
+                }
+                if (pro != null) pro.Dispose();
 
                 //嵌入窗体
                 SetParent(child1, QianRujubing);
@@ -102,8 +106,8 @@ namespace TianMaoTaoBao_WholePage
                 list_Child_jubing.Add(child1);
 
                 // A shop id that appears twice keeps its first window; the later window is still
-                // embedded but is not recorded.
-                if (!dic_jubing.ContainsKey(list_DpId[i]))
+                // embedded but is not recorded. A shop without a window is not recorded.
+                if (child1 != IntPtr.Zero && !dic_jubing.ContainsKey(list_DpId[i]))
                 {
                     dic_jubing.Add(list_DpId[i], child1);
                 }
@@ -119,7 +123,7 @@ namespace TianMaoTaoBao_WholePage
             fu_Hight = groupBox1.Height;
         }
 
-        public static void StartProc(string ProcName, string args)
+        public static Process StartProc(string ProcName, string args)
         {
             var startInfo = new ProcessStartInfo();
             startInfo.FileName = ProcName;
@@ -129,16 +133,17 @@ namespace TianMaoTaoBao_WholePage
             pro.StartInfo.Arguments = args;//启动参数            
             try
             {
-                // A start failure is caught and ignored, and the loop still searches for a window
-                // for that shop.
+                // A start failure is caught and returns null, so the caller searches no window for
+                // that shop.
                 pro.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;//指定窗口状态为Minimized                     
 
                 pro.Start();
             }
             catch (System.ComponentModel.Win32Exception e)
             {
-
+                return null;
             }
+            return pro;
         }
 
         #endregion

@@ -50,17 +50,19 @@ namespace TianMaoTaoBao_WholePage.Tests
 
         private ChildForm1 form;
 
-        //两个店铺: 1001 在线, 1002 离线; withShops 为 false 时库里没有 Dp_Info
-        private ChildForm1 Open(bool withShops)
+        private static readonly string bin = AppDomain.CurrentDomain.BaseDirectory + "/";
+
+        //两个店铺: 1001 在线, 1002 离线; withShops 为 false 时库里没有 Dp_Info; dir 是放 Child_page.exe 的工作目录
+        private ChildForm1 Open(bool withShops, string dir = null)
         {
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Environment.CurrentDirectory = dir ?? bin;
             File.Delete("Dpshop.db");
             using (SQLiteConnection conn = new SQLiteConnection("Data Source=Dpshop.db"))
             {
                 conn.Open();
                 if (withShops)
                 {
-                    new SQLiteCommand(File.ReadAllText("Dp_Info.sql"), conn).ExecuteNonQuery();
+                    new SQLiteCommand(File.ReadAllText(bin + "Dp_Info.sql"), conn).ExecuteNonQuery();
                     foreach (object[] shop in new[] { new object[] { "1001", "旗舰店", 1 }, new object[] { "1002", "专营店", 0 } })
                     {
                         SQLiteCommand cmd = new SQLiteCommand("insert into Dp_Info values (@id, @name, @state)", conn);
@@ -81,7 +83,7 @@ namespace TianMaoTaoBao_WholePage.Tests
         public void Dispose()
         {
             foreach (Process p in Process.GetProcesses())
-                if (File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(Environment.CurrentDirectory + "\\Child_page.exe"))
+                if (File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Child_page.exe"))
                     p.Kill();
             form.Close();
         }
@@ -102,9 +104,13 @@ namespace TianMaoTaoBao_WholePage.Tests
         }
 
         [Fact]
-        public void Load_EmbedsEachShopsChatWindowInTheGroupBox()
+        public void Load_EmbedsEachShopsChatWindowInTheGroupBox_EvenOneSlowToOpen()
         {
-            Control groupBox = Open(true).Controls["groupBox1"];
+            //这里的 Child_page.exe 过两秒才打开聊天窗口
+            string slow = Directory.CreateDirectory(bin + "slow").FullName;
+            File.WriteAllText(slow + "/Child_page.exe", "#!/bin/sh\nsleep 2\nexec mono " + bin + "Child_page.exe \"$@\"\n");
+            Process.Start("chmod", "+x " + slow + "/Child_page.exe").WaitForExit();
+            Control groupBox = Open(true, slow).Controls["groupBox1"];
             IntPtr first = Program.appInfo.dic_jubing["1001"], second = Program.appInfo.dic_jubing["1002"];
             Assert.NotEqual(IntPtr.Zero, first);
             Assert.NotEqual(first, second);
@@ -127,6 +133,13 @@ namespace TianMaoTaoBao_WholePage.Tests
             Open(false);
             Assert.Equal("拼多多客服聊天", form.Text);
             Assert.Empty(((ListView)form.Controls["lv_DpShow"]).Items);
+        }
+
+        [Fact]
+        public void Load_WhenChildPageCannotStart_SavesNoWindow()
+        {
+            Open(true, Directory.CreateDirectory(bin + "empty").FullName);
+            Assert.Empty(File.ReadAllLines("dic_jubing.txt"));
         }
 
         [Fact]
