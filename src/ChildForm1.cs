@@ -125,9 +125,6 @@ namespace TianMaoTaoBao_WholePage
 
         public static Process StartProc(string ProcName, string args)
         {
-            var startInfo = new ProcessStartInfo();
-            startInfo.FileName = ProcName;
-            startInfo.Arguments = args;
             Process pro = new Process();
             pro.StartInfo.FileName = ProcName;
             pro.StartInfo.Arguments = args;//启动参数            
