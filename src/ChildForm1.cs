@@ -59,15 +59,13 @@ namespace TianMaoTaoBao_WholePage
         {
             lv_DpShow.Items.Clear();
             List<string> list_DpId = new List<string>();
-            DataTable dt = new DataTable();
-            dt = SQLiteHelper.QueryData("select * from Dp_Info ", Helper.GetValue("Dpshop_Db"));
+            DataTable dt = SQLiteHelper.QueryData("select * from Dp_Info ", Helper.GetValue("Dpshop_Db"));
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (int I = 0; I < dt.Rows.Count; I++)
                 {
-                    int index = I;
                     ListViewItem item = new ListViewItem();
-                    item.Text = (index + 1).ToString();
+                    item.Text = (I + 1).ToString();
                     item.SubItems.Add(dt.Rows[I]["ShopName"].ToString());
                     item.SubItems.Add(dt.Rows[I]["ShopLoginState"].ToString() == "1" ? "在线" : "离线");
                     item.SubItems.Add("0");
@@ -82,7 +80,7 @@ namespace TianMaoTaoBao_WholePage
             // text; the placeholder is then found as the child window carrying the group box
             // caption "等待嵌入".
             fujubing = FindWindow(null, "拼多多客服聊天");
-            QianRujubing = FindWindowEx(fujubing, (IntPtr)0, null, "等待嵌入");
+            QianRujubing = FindWindowEx(fujubing, IntPtr.Zero, null, "等待嵌入");
             for (int i = 0; i < list_DpId.Count; i++)
             {
                 // Each shop's id is passed as the only argument to its own copy of Child_page.exe,
